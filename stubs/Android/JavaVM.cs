@@ -89,13 +89,7 @@ namespace Android.Runtime
         /// </summary>
         public static string[] ClassNames(Type type)
         {
-            List<Type> types = new List<Type>();
-            for (Type t = type; t != null; t = t.BaseType)
-            {
-                types.Add(t);
-            }
-
-            return types.Concat(type.GetInterfaces())
+            return Supertypes(type)
                 .Select(t => t.GetCustomAttribute<RegisterAttribute>()?.Name ?? t.FullName.Replace('.', '/').Replace('+', '$'))
                 .ToArray();
         }
@@ -159,20 +153,13 @@ namespace Android.Runtime
 
         private static object CallManaged(Java.Lang.Object peer, string name, string signature, object[] args)
         {
-            Type type = peer.GetType();
-            List<Type> types = new List<Type>(type.GetInterfaces());
-            for (Type t = type; t != null; t = t.BaseType)
-            {
-                types.Add(t);
-            }
-
-            MethodInfo method = types
+            MethodInfo method = Supertypes(peer.GetType())
                 .SelectMany(t => t.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly))
                 .FirstOrDefault(m => m.GetCustomAttribute<RegisterAttribute>()?.Name == name
                     && m.GetCustomAttribute<RegisterAttribute>().Signature == signature);
             if (method == null)
             {
-                throw new MissingMethodException(type.FullName, name + "." + signature);
+                throw new MissingMethodException(peer.GetType().FullName, name + "." + signature);
             }
 
             string[] connector = method.GetCustomAttribute<RegisterAttribute>().Connector.Split(new[] { ':' }, 2);
@@ -200,6 +187,22 @@ namespace Android.Runtime
                 {
                     DeleteRef((IntPtr)handle);
                 }
+            }
+        }
+
+        /// <summary>
+        /// The type, its base classes, then its interfaces.
+        /// </summary>
+        private static IEnumerable<Type> Supertypes(Type type)
+        {
+            for (Type t = type; t != null; t = t.BaseType)
+            {
+                yield return t;
+            }
+
+            foreach (Type t in type.GetInterfaces())
+            {
+                yield return t;
             }
         }
 
