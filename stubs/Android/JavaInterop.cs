@@ -58,17 +58,6 @@ namespace Java.Interop
         public JniInstanceMethods InstanceMethods { get; }
 
         public JniStaticMethods StaticMethods { get; }
-
-        internal static unsafe object[] Arguments(string encodedMember, JniArgumentValue* parameters)
-        {
-            object[] arguments = new object[JavaVM.ParameterCount(encodedMember)];
-            for (int i = 0; i < arguments.Length; i++)
-            {
-                arguments[i] = JavaVM.Deref(parameters[i].Value);
-            }
-
-            return arguments;
-        }
     }
 
     public sealed unsafe class JniInstanceMethods
@@ -86,7 +75,7 @@ namespace Java.Interop
         public JniObjectReference StartCreateInstance(string constructorSignature, Type declaringType, JniArgumentValue* parameters)
         {
             Type javaClass = JavaVM.FindClass(this.members.JniPeerType.Name);
-            object instance = Activator.CreateInstance(javaClass, JniPeerMembers.Arguments(constructorSignature, parameters));
+            object instance = Activator.CreateInstance(javaClass, JavaVM.Arguments(constructorSignature, (IntPtr*)parameters));
             return new JniObjectReference(JavaVM.NewRef(instance));
         }
 
@@ -115,7 +104,7 @@ namespace Java.Interop
         private object Invoke(string encodedMember, Java.Lang.Object self, JniArgumentValue* parameters)
         {
             object target = JavaVM.Deref(self.Handle);
-            return JavaVM.Call(target.GetType(), target, encodedMember, JniPeerMembers.Arguments(encodedMember, parameters));
+            return JavaVM.Call(target.GetType(), target, encodedMember, JavaVM.Arguments(encodedMember, (IntPtr*)parameters));
         }
     }
 
@@ -131,7 +120,7 @@ namespace Java.Interop
         public JniObjectReference InvokeObjectMethod(string encodedMember, JniArgumentValue* parameters)
         {
             Type javaClass = JavaVM.FindClass(this.members.JniPeerType.Name);
-            object result = JavaVM.Call(javaClass, null, encodedMember, JniPeerMembers.Arguments(encodedMember, parameters));
+            object result = JavaVM.Call(javaClass, null, encodedMember, JavaVM.Arguments(encodedMember, (IntPtr*)parameters));
             return new JniObjectReference(JavaVM.NewRef(result));
         }
     }

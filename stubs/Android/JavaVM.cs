@@ -125,6 +125,21 @@ namespace Android.Runtime
         }
 
         /// <summary>
+        /// The objects that the encoded member's arguments refer to. JValue and JniArgumentValue
+        /// each hold one reference, so both are read as an array of handles.
+        /// </summary>
+        public static unsafe object[] Arguments(string encodedMember, IntPtr* values)
+        {
+            object[] arguments = new object[ParameterCount(encodedMember)];
+            for (int i = 0; i < arguments.Length; i++)
+            {
+                arguments[i] = Deref(values[i]);
+            }
+
+            return arguments;
+        }
+
+        /// <summary>
         /// Runs the Java method that an encoded member such as "canDownloadUrl.(Ljava/lang/String;)Z"
         /// names, on a target or, with none, statically on the type. A managed object's method is
         /// reached as Android reaches it: through the handler its Register connector names.

@@ -153,13 +153,7 @@ namespace Android.Runtime
         {
             string member = (string)JavaVM.Deref(methodId);
             object target = JavaVM.Deref(obj);
-            object[] arguments = new object[JavaVM.ParameterCount(member)];
-            for (int i = 0; i < arguments.Length; i++)
-            {
-                arguments[i] = JavaVM.Deref(args[i].Value);
-            }
-
-            JavaVM.Call(target.GetType(), target, member, arguments);
+            JavaVM.Call(target.GetType(), target, member, JavaVM.Arguments(member, (IntPtr*)args));
         }
     }
 }
