@@ -53,20 +53,19 @@ namespace ValvaBex.Analytics
         }
 
 
-        public override void TrackFailure(string note = null, Dictionary<string, string> props = null, [CallerMemberName] string methodName = null, int lineNumber = 0)
+        public override void TrackFailure(string note = null, Dictionary<string, string> props = null, [CallerMemberName] string methodName = null, [CallerLineNumber] int lineNumber = 0)
         {
             if (props == null)
             {
                 props = new Dictionary<string, string>();
             }
             props.Add("Method", methodName);
-            // lineNumber has no caller attribute, so it stays 0 unless the caller passes it.
             props.Add("LineNumber", lineNumber.ToString());
             if (note != null) { props.Add("Note", note); }
             Analytics.TrackEvent("Failure", props);
         }
 
-        public override void TrackException(Exception e, string note = null, Dictionary<string, string> props = null, [CallerMemberName] string methodName = null, int lineNumber = 0)
+        public override void TrackException(Exception e, string note = null, Dictionary<string, string> props = null, [CallerMemberName] string methodName = null, [CallerLineNumber] int lineNumber = 0)
         {
             if (props == null)
             {

@@ -70,6 +70,7 @@ namespace ValvaBex.Tests
             Assert.Equal(new Dictionary<string, string> { { "Method", "Save" }, { "LineNumber", "12" }, { "Note", "offline" } }, Last.Value);
             this.wrap.TrackFailure();
             Assert.False(Last.Value.ContainsKey("Note"));
+            Assert.True(int.Parse(Last.Value["LineNumber"]) > 0);
 
             Exception error = new InvalidOperationException("boom");
             this.wrap.TrackException(error, "while saving", null, "Save", 40);
@@ -79,6 +80,7 @@ namespace ValvaBex.Tests
                 Last.Value);
             this.wrap.TrackException(error);
             Assert.False(Last.Value.ContainsKey("Note"));
+            Assert.True(int.Parse(Last.Value["LineNumber"]) > 0);
             Assert.Equal(nameof(this.TrackFailureAndException), Last.Value["Method"]);
 
             Assert.Throws<ArgumentException>(() => this.wrap.TrackException(error, null, new Dictionary<string, string> { { "Message", "mine" } }));
