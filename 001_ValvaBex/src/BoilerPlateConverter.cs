@@ -26,7 +26,7 @@ namespace ValvaBex
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return this.convertBack((TTarget)value);
+            return this.convertBack == null ? Binding.DoNothing : this.convertBack((TTarget)value);
         }
     }
 }

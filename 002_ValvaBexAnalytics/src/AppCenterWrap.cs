@@ -27,8 +27,8 @@ namespace ValvaBex.Analytics
             {
                 props = new Dictionary<string, string>();
             }
-            // The caller's dictionary is mutated, not copied; passing the same instance twice
-            // throws on the duplicate "Method" key.
+            // Copied, so the caller's dictionary is never changed and can be passed again.
+            props = new Dictionary<string, string>(props);
             props.Add("Method", methodName);
             Analytics.TrackEvent(eventName, props);
         }
@@ -59,6 +59,7 @@ namespace ValvaBex.Analytics
             {
                 props = new Dictionary<string, string>();
             }
+            props = new Dictionary<string, string>(props);
             props.Add("Method", methodName);
             props.Add("LineNumber", lineNumber.ToString());
             if (note != null) { props.Add("Note", note); }
@@ -71,6 +72,7 @@ namespace ValvaBex.Analytics
             {
                 props = new Dictionary<string, string>();
             }
+            props = new Dictionary<string, string>(props);
             props.Add("LineNumber", lineNumber.ToString());
             props.Add("Message", e.Message);
             props.Add("Stacktrace", e.StackTrace);

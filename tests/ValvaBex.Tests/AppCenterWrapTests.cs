@@ -33,19 +33,18 @@ namespace ValvaBex.Tests
         }
 
         [Fact]
-        public void TrackAddsTheMethodToTheCallersDictionary()
+        public void TrackAddsTheCallersMethodToACopy()
         {
             this.wrap.Track("Opened");
             Assert.Equal("Opened", Last.Key);
-            Assert.Equal(new Dictionary<string, string> { { "Method", nameof(this.TrackAddsTheMethodToTheCallersDictionary) } }, Last.Value);
+            Assert.Equal(new Dictionary<string, string> { { "Method", nameof(this.TrackAddsTheCallersMethodToACopy) } }, Last.Value);
 
             Dictionary<string, string> props = new Dictionary<string, string> { { "Size", "3" } };
             this.wrap.Track("Saved", props);
-            Assert.Equal(props, Last.Value);
-            Assert.Equal(nameof(this.TrackAddsTheMethodToTheCallersDictionary), props["Method"]);
-
-            Assert.Throws<ArgumentException>(() => this.wrap.Track("Saved", props));
-            Assert.Equal(2, Analytics.Events.Count);
+            this.wrap.Track("Saved", props);
+            Assert.Equal(new Dictionary<string, string> { { "Size", "3" }, { "Method", nameof(this.TrackAddsTheCallersMethodToACopy) } }, Last.Value);
+            Assert.Single(props);
+            Assert.Equal(3, Analytics.Events.Count);
         }
 
         [Fact]
@@ -83,8 +82,13 @@ namespace ValvaBex.Tests
             Assert.True(int.Parse(Last.Value["LineNumber"]) > 0);
             Assert.Equal(nameof(this.TrackFailureAndException), Last.Value["Method"]);
 
+            Dictionary<string, string> props = new Dictionary<string, string> { { "Try", "2" } };
+            this.wrap.TrackFailure(null, props);
+            this.wrap.TrackException(error, null, props);
+            Assert.Single(props);
+
             Assert.Throws<ArgumentException>(() => this.wrap.TrackException(error, null, new Dictionary<string, string> { { "Message", "mine" } }));
-            Assert.Equal(4, Analytics.Events.Count);
+            Assert.Equal(6, Analytics.Events.Count);
         }
 
         [Fact]

@@ -5,6 +5,7 @@ namespace ValvaBex.Tests
     using System.Collections.ObjectModel;
     using System.Collections.Specialized;
     using ValvaBex.GUI;
+    using Xamarin.Forms;
     using Xunit;
 
     public class ExtensionsTests
@@ -60,6 +61,10 @@ namespace ValvaBex.Tests
 
             view.CanGoBack = true;
             Assert.Equal("yes", source.Back);
+
+            view.SetBinding<int, string>(CustomFormsWebView.UrlProperty, nameof(Page.Number), n => "https://example.org/" + n, mode: BindingMode.TwoWay);
+            view.Url = "typed";
+            Assert.Equal(7, source.Number);
         }
 
         public class Page

@@ -36,6 +36,11 @@ namespace ValvaBex.Tests
 
             Assert.Equal(new[] { "started a", "override b", "error timeout", "finished c with Url c" }, events);
             Assert.Equal("c", view.Url);
+
+            view.SetBinding<string, string>(CustomFormsWebView.UrlProperty, nameof(ExtensionsTests.Page.Back), s => s);
+            view.OnFinishedLoading("d");
+            view.BindingContext = new ExtensionsTests.Page { Back = "e" };
+            Assert.Equal("e", view.Url);
         }
 
         [Fact]

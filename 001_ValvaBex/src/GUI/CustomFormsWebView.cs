@@ -93,7 +93,8 @@ namespace ValvaBex.GUI
     {
       // Url is set before the event fires, so FinishedLoading handlers already read the loaded
       // address from Url.
-      this.Url = url;
+      // It is set as a renderer sets it, so a OneWay binding on Url is kept.
+      ((IElementController) this).SetValueFromRenderer(CustomFormsWebView.UrlProperty, (object) url);
       EventHandler<string> finishedLoading = this.FinishedLoading;
       if (finishedLoading == null)
         return;
