@@ -14,14 +14,13 @@ namespace ValvaBex
       this string s,
       char c)
     {
-      int num1 = 0;
+      int count = 0;
       foreach (char ch in s)
       {
-        int num2 = (int) ch;
-        int num3 = num2 == (int) c ? 1 : 0;
-        num1 += num3;
+        if (ch == c)
+          ++count;
       }
-      return num1;
+      return count;
     }
 
     /// <summary>
@@ -53,7 +52,7 @@ namespace ValvaBex
       Func<TTarget, TSource> convertBack = null,
       BindingMode mode = BindingMode.Default)
     {
-      targetObject.SetBinding(targetPoperty, path, mode, (IValueConverter) new BoilerPlateConverter<TSource, TTarget>(convert, convertBack));
+      targetObject.SetBinding(targetPoperty, path, mode, new BoilerPlateConverter<TSource, TTarget>(convert, convertBack));
     }
 
     public static bool IsNullOrEmpty(this string str)

@@ -41,15 +41,15 @@ namespace ValvaBex.Analytics
         {
             // Traits are copied into a new dictionary so the caller's instance is never changed;
             // null traits send an empty "Identify" event.
-            var x = new Dictionary<string, string>();
+            var props = new Dictionary<string, string>();
             if (traits != null)
             {
                 foreach (var t in traits.Keys)
                 {
-                    x.Add(t, traits[t]);
+                    props.Add(t, traits[t]);
                 }
             }
-            Analytics.TrackEvent("Identify", x);
+            Analytics.TrackEvent("Identify", props);
         }
 
 

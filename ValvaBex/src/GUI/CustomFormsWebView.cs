@@ -9,23 +9,23 @@ namespace ValvaBex.GUI
   /// </summary>
   public class CustomFormsWebView : View
   {
-    public static readonly BindableProperty UrlProperty = BindableProperty.Create(nameof (Url), typeof (string), typeof (CustomFormsWebView), (object) "", BindingMode.OneWay, (BindableProperty.ValidateValueDelegate) null, (BindableProperty.BindingPropertyChangedDelegate) null, (BindableProperty.BindingPropertyChangingDelegate) null, (BindableProperty.CoerceValueDelegate) null, (BindableProperty.CreateDefaultValueDelegate) null);
+    public static readonly BindableProperty UrlProperty = BindableProperty.Create(nameof (Url), typeof (string), typeof (CustomFormsWebView), "", BindingMode.OneWay);
     /// <summary>
     /// OneWayToSource here and for CanGoForward: the view pushes these flags to the bound source
     /// rather than reading them from it.
     /// </summary>
-    public static readonly BindableProperty CanGoBackProperty = BindableProperty.Create(nameof (CanGoBack), typeof (bool), typeof (CustomFormsWebView), (object) false, BindingMode.OneWayToSource, (BindableProperty.ValidateValueDelegate) null, (BindableProperty.BindingPropertyChangedDelegate) null, (BindableProperty.BindingPropertyChangingDelegate) null, (BindableProperty.CoerceValueDelegate) null, (BindableProperty.CreateDefaultValueDelegate) null);
-    public static readonly BindableProperty CanGoForwardProperty = BindableProperty.Create(nameof (CanGoForward), typeof (bool), typeof (CustomFormsWebView), (object) false, BindingMode.OneWayToSource, (BindableProperty.ValidateValueDelegate) null, (BindableProperty.BindingPropertyChangedDelegate) null, (BindableProperty.BindingPropertyChangingDelegate) null, (BindableProperty.CoerceValueDelegate) null, (BindableProperty.CreateDefaultValueDelegate) null);
+    public static readonly BindableProperty CanGoBackProperty = BindableProperty.Create(nameof (CanGoBack), typeof (bool), typeof (CustomFormsWebView), false, BindingMode.OneWayToSource);
+    public static readonly BindableProperty CanGoForwardProperty = BindableProperty.Create(nameof (CanGoForward), typeof (bool), typeof (CustomFormsWebView), false, BindingMode.OneWayToSource);
     /// <summary>
     /// Each action defaults to a no-op, so callers can invoke it before anything replaces it
     /// without a null check.
     /// </summary>
-    public Action Reload = (Action) (() => {});
-    public Action AndroidPause = (Action) (() => {});
-    public Action AndroidResume = (Action) (() => {});
-    public Action GoBack = (Action) (() => {});
-    public Action GoForward = (Action) (() => {});
-    public Action SetBgTransparent = (Action) (() => {});
+    public Action Reload = () => {};
+    public Action AndroidPause = () => {};
+    public Action AndroidResume = () => {};
+    public Action GoBack = () => {};
+    public Action GoForward = () => {};
+    public Action SetBgTransparent = () => {};
 
     public string Url
     {
@@ -35,7 +35,7 @@ namespace ValvaBex.GUI
       }
       set
       {
-        this.SetValue(CustomFormsWebView.UrlProperty, (object) value);
+        this.SetValue(CustomFormsWebView.UrlProperty, value);
       }
     }
 
@@ -47,7 +47,7 @@ namespace ValvaBex.GUI
       }
       set
       {
-        this.SetValue(CustomFormsWebView.CanGoBackProperty, (object) value);
+        this.SetValue(CustomFormsWebView.CanGoBackProperty, value);
       }
     }
 
@@ -59,7 +59,7 @@ namespace ValvaBex.GUI
       }
       set
       {
-        this.SetValue(CustomFormsWebView.CanGoForwardProperty, (object) value);
+        this.SetValue(CustomFormsWebView.CanGoForwardProperty, value);
       }
     }
 
@@ -78,7 +78,7 @@ namespace ValvaBex.GUI
       EventHandler<string> errorLoading = this.ErrorLoading;
       if (errorLoading == null)
         return;
-      errorLoading((object) this, errorDescription);
+      errorLoading(this, errorDescription);
     }
 
     public virtual void OnStartedLoading(string url)
@@ -86,7 +86,7 @@ namespace ValvaBex.GUI
       EventHandler<string> startedLoading = this.StartedLoading;
       if (startedLoading == null)
         return;
-      startedLoading((object) this, url);
+      startedLoading(this, url);
     }
 
     public virtual void OnFinishedLoading(string url)
@@ -94,11 +94,11 @@ namespace ValvaBex.GUI
       // Url is set before the event fires, so FinishedLoading handlers already read the loaded
       // address from Url.
       // It is set as a renderer sets it, so a OneWay binding on Url is kept.
-      ((IElementController) this).SetValueFromRenderer(CustomFormsWebView.UrlProperty, (object) url);
+      ((IElementController) this).SetValueFromRenderer(CustomFormsWebView.UrlProperty, url);
       EventHandler<string> finishedLoading = this.FinishedLoading;
       if (finishedLoading == null)
         return;
-      finishedLoading((object) this, url);
+      finishedLoading(this, url);
     }
 
     public virtual void OnOverrideUrlLoading(string url)
@@ -106,7 +106,7 @@ namespace ValvaBex.GUI
       EventHandler<string> overrideUrlLoading = this.OverrideUrlLoading;
       if (overrideUrlLoading == null)
         return;
-      overrideUrlLoading((object) this, url);
+      overrideUrlLoading(this, url);
     }
   }
 }

@@ -9,8 +9,8 @@ namespace ValvaBex.GUI
     /// This string is held apart from the inherited Source; nothing in this class copies one to the
     /// other.
     /// </summary>
-    public static readonly BindableProperty ImageProperty = BindableProperty.Create(nameof (Image), typeof (string), typeof (ImageButton), (object) null, BindingMode.OneWay, (BindableProperty.ValidateValueDelegate) null, (BindableProperty.BindingPropertyChangedDelegate) null, (BindableProperty.BindingPropertyChangingDelegate) null, (BindableProperty.CoerceValueDelegate) null, (BindableProperty.CreateDefaultValueDelegate) null);
-    public static readonly BindableProperty NoBoxProperty = BindableProperty.Create(nameof (NoBox), typeof (bool), typeof (ImageButton), (object) false, BindingMode.OneWay, (BindableProperty.ValidateValueDelegate) null, (BindableProperty.BindingPropertyChangedDelegate) null, (BindableProperty.BindingPropertyChangingDelegate) null, (BindableProperty.CoerceValueDelegate) null, (BindableProperty.CreateDefaultValueDelegate) null);
+    public static readonly BindableProperty ImageProperty = BindableProperty.Create(nameof (Image), typeof (string), typeof (ImageButton), null, BindingMode.OneWay);
+    public static readonly BindableProperty NoBoxProperty = BindableProperty.Create(nameof (NoBox), typeof (bool), typeof (ImageButton), false, BindingMode.OneWay);
     public object SavedDataByRenderer;
 
     public string Image
@@ -21,7 +21,7 @@ namespace ValvaBex.GUI
       }
       set
       {
-        this.SetValue(ImageButton.ImageProperty, (object) value);
+        this.SetValue(ImageButton.ImageProperty, value);
       }
     }
 
@@ -33,7 +33,7 @@ namespace ValvaBex.GUI
       }
       set
       {
-        this.SetValue(ImageButton.NoBoxProperty, (object) value);
+        this.SetValue(ImageButton.NoBoxProperty, value);
       }
     }
 
