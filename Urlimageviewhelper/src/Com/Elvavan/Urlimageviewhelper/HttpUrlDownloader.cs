@@ -69,7 +69,7 @@ namespace Com.Elvavan.Urlimageviewhelper {
 		static Delegate GetGetRequestPropertiesCallbackHandler ()
 		{
 			if (cb_getRequestPropertiesCallback == null)
-				cb_getRequestPropertiesCallback = JNINativeWrapper.CreateDelegate ((Delegate) new _JniMarshal_PP_L (n_GetRequestPropertiesCallback));
+				cb_getRequestPropertiesCallback = JNINativeWrapper.CreateDelegate (new _JniMarshal_PP_L (n_GetRequestPropertiesCallback));
 			return cb_getRequestPropertiesCallback;
 		}
 
@@ -84,7 +84,7 @@ namespace Com.Elvavan.Urlimageviewhelper {
 		static Delegate GetSetRequestPropertiesCallback_Lcom_elvavan_urlimageviewhelper_UrlImageViewHelper_RequestPropertiesCallback_Handler ()
 		{
 			if (cb_setRequestPropertiesCallback_Lcom_elvavan_urlimageviewhelper_UrlImageViewHelper_RequestPropertiesCallback_ == null)
-				cb_setRequestPropertiesCallback_Lcom_elvavan_urlimageviewhelper_UrlImageViewHelper_RequestPropertiesCallback_ = JNINativeWrapper.CreateDelegate ((Delegate) new _JniMarshal_PPL_V (n_SetRequestPropertiesCallback_Lcom_elvavan_urlimageviewhelper_UrlImageViewHelper_RequestPropertiesCallback_));
+				cb_setRequestPropertiesCallback_Lcom_elvavan_urlimageviewhelper_UrlImageViewHelper_RequestPropertiesCallback_ = JNINativeWrapper.CreateDelegate (new _JniMarshal_PPL_V (n_SetRequestPropertiesCallback_Lcom_elvavan_urlimageviewhelper_UrlImageViewHelper_RequestPropertiesCallback_));
 			return cb_setRequestPropertiesCallback_Lcom_elvavan_urlimageviewhelper_UrlImageViewHelper_RequestPropertiesCallback_;
 		}
 
@@ -126,7 +126,7 @@ namespace Com.Elvavan.Urlimageviewhelper {
 		static Delegate GetAllowCacheHandler ()
 		{
 			if (cb_allowCache == null)
-				cb_allowCache = JNINativeWrapper.CreateDelegate ((Delegate) new _JniMarshal_PP_Z (n_AllowCache));
+				cb_allowCache = JNINativeWrapper.CreateDelegate (new _JniMarshal_PP_Z (n_AllowCache));
 			return cb_allowCache;
 		}
 
@@ -147,7 +147,7 @@ namespace Com.Elvavan.Urlimageviewhelper {
 		static Delegate GetCanDownloadUrl_Ljava_lang_String_Handler ()
 		{
 			if (cb_canDownloadUrl_Ljava_lang_String_ == null)
-				cb_canDownloadUrl_Ljava_lang_String_ = JNINativeWrapper.CreateDelegate ((Delegate) new _JniMarshal_PPL_Z (n_CanDownloadUrl_Ljava_lang_String_));
+				cb_canDownloadUrl_Ljava_lang_String_ = JNINativeWrapper.CreateDelegate (new _JniMarshal_PPL_Z (n_CanDownloadUrl_Ljava_lang_String_));
 			return cb_canDownloadUrl_Ljava_lang_String_;
 		}
 
@@ -175,7 +175,7 @@ namespace Com.Elvavan.Urlimageviewhelper {
 		static Delegate GetDownload_Landroid_content_Context_Ljava_lang_String_Ljava_lang_String_Lcom_elvavan_urlimageviewhelper_UrlDownloader_UrlDownloaderCallback_Ljava_lang_Runnable_Handler ()
 		{
 			if (cb_download_Landroid_content_Context_Ljava_lang_String_Ljava_lang_String_Lcom_elvavan_urlimageviewhelper_UrlDownloader_UrlDownloaderCallback_Ljava_lang_Runnable_ == null)
-				cb_download_Landroid_content_Context_Ljava_lang_String_Ljava_lang_String_Lcom_elvavan_urlimageviewhelper_UrlDownloader_UrlDownloaderCallback_Ljava_lang_Runnable_ = JNINativeWrapper.CreateDelegate ((Delegate) new _JniMarshal_PPLLLLL_V (n_Download_Landroid_content_Context_Ljava_lang_String_Ljava_lang_String_Lcom_elvavan_urlimageviewhelper_UrlDownloader_UrlDownloaderCallback_Ljava_lang_Runnable_));
+				cb_download_Landroid_content_Context_Ljava_lang_String_Ljava_lang_String_Lcom_elvavan_urlimageviewhelper_UrlDownloader_UrlDownloaderCallback_Ljava_lang_Runnable_ = JNINativeWrapper.CreateDelegate (new _JniMarshal_PPLLLLL_V (n_Download_Landroid_content_Context_Ljava_lang_String_Ljava_lang_String_Lcom_elvavan_urlimageviewhelper_UrlDownloader_UrlDownloaderCallback_Ljava_lang_Runnable_));
 			return cb_download_Landroid_content_Context_Ljava_lang_String_Ljava_lang_String_Lcom_elvavan_urlimageviewhelper_UrlDownloader_UrlDownloaderCallback_Ljava_lang_Runnable_;
 		}
 
